@@ -1,0 +1,11 @@
+namespace Model
+{
+    /// <summary>
+    /// 会员
+    /// </summary>
+    public class Member
+    {
+        public string M_ID { get; set; }
+        public string M_Name { get; set; }
+    }
+}
